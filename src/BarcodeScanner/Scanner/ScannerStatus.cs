@@ -1,0 +1,7 @@
+namespace BarcodeScanner.Scanner {
+    public enum ScannerStatus {
+        Initialize,
+        Running,
+        Paused,
+    }
+}

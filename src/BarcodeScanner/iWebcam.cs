@@ -1,0 +1,41 @@
+namespace BarcodeScanner {
+    using UnityEngine;
+
+    public interface IWebcam {
+        Texture Texture {
+            get;
+        }
+
+        int Width {
+            get;
+        }
+
+        int Height {
+            get;
+        }
+
+        void SetSize();
+
+        bool IsReady();
+
+        bool IsPlaying();
+
+        void Play();
+
+        void Stop();
+
+        void Destroy();
+
+        Color32[] GetPixels(Color32[] data);
+
+        float GetRotation();
+
+        bool IsVerticalyMirrored();
+
+        Vector3 GetEulerAngles();
+
+        Vector3 GetScale();
+
+        int GetChecksum();
+    }
+}

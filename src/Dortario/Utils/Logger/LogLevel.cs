@@ -1,0 +1,10 @@
+namespace Dortario.Utils.Logger {
+    public enum LogLevel {
+        Verbose,
+        Debug,
+        Info,
+        Warning,
+        Error,
+        Critical
+    }
+}
