@@ -45,7 +45,7 @@ public class Login : MonoBehaviour
 		parameters.Add("nickname", Constans.nickname);
 		parameters.Add("password", Constans.passUser);
 
-		loader.POST ("https://www.game-server.example/login.php", parameters, this, "CallBack");
+		loader.POST (Constans.urlLogin, parameters, this, "CallBack");
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ public class UpdateScore : MonoBehaviour {
             post.Add("distancia", Constans.distance.getValue().ToString());
             post.Add("puntaje", Constans.scoreStars.getValue().ToString());
             
-            loader.POST("http://www.scores.example/puntaje.php", post, this, "CallBack");
+            loader.POST(Constans.urlScore, post, this, "CallBack");
             
         }else {
             if (nameScene != string.Empty) {
