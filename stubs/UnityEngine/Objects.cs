@@ -170,8 +170,6 @@ namespace UnityEngine
 			set => localPosition = parent == null ? value : value - parent.position;
 		}
 
-		public int childCount => children.Count;
-
 		public Transform GetChild(int index) => children[index];
 
 		public void Translate(Vector3 translation) => localPosition += translation;

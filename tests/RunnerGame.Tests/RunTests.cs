@@ -124,13 +124,10 @@ public class RunTests
 		{
 			GameObject piece = Play.Find(name);
 			Assert.Equal(x, piece.transform.position.x);
-			Assert.True(ShowsAnything(piece.transform));
+			// An active star, battery, power-up or obstacle in its Items, Obstacles or Meteorites.
+			Assert.Contains(Engine.Objects, o => o.activeSelf && o.tag != "Untagged" && o.transform.parent?.parent == piece.transform);
 		}
 	}
-
-	/// <summary>An active star, battery, power-up or obstacle below it.</summary>
-	static bool ShowsAnything(Transform holder) =>
-		Enumerable.Range(0, holder.childCount).Select(holder.GetChild).Any(c => (c.gameObject.activeSelf && c.tag != "Untagged") || ShowsAnything(c));
 
 	[Fact]
 	public void EveryLayoutFitsTheItemGrid()
