@@ -13,7 +13,7 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(MonoBehaviour target, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
-		static readonly List<(MonoBehaviour owner, IEnumerator routine, float time)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
+		static readonly List<(IEnumerator routine, float time)> routines = new List<(IEnumerator, float)>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		internal static string pendingScene;
 
@@ -51,7 +51,6 @@ namespace UnityEngine
 		/// </summary>
 		public static bool Frame()
 		{
-			Time.deltaTime = FrameTime;
 			Time.time += FrameTime;
 			List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour script in live.Where(s => !s.awoken))
@@ -76,7 +75,7 @@ namespace UnityEngine
 			foreach (var routine in routines.Where(r => Due(r.time)).ToList())
 			{
 				routines.Remove(routine);
-				Step(routine.owner, routine.routine);
+				Step(routine.routine);
 			}
 			Physics2D.Simulate(FrameTime);
 			Input.down = false;
@@ -91,7 +90,7 @@ namespace UnityEngine
 		static bool Due(float time) => time <= Time.time + 0.0001f;
 
 		/// <summary>Runs a coroutine up to its next yield.</summary>
-		internal static void Step(MonoBehaviour owner, IEnumerator routine)
+		internal static void Step(IEnumerator routine)
 		{
 			try
 			{
@@ -106,7 +105,7 @@ namespace UnityEngine
 				return;
 			}
 			float wait = routine.Current is WaitForSeconds delay ? delay.seconds : FrameTime;
-			routines.Add((owner, routine, Time.time + wait));
+			routines.Add((routine, Time.time + wait));
 		}
 
 		/// <summary>Calls a script's method by name, as Unity does; an exception is logged, not thrown.</summary>
@@ -131,7 +130,7 @@ namespace UnityEngine
 	/// <summary>Simulated time: 60 frames a second.</summary>
 	public static class Time
 	{
-		public static float deltaTime { get; internal set; } = Engine.FrameTime;
+		public static float deltaTime => Engine.FrameTime;
 		public static float time { get; internal set; }
 		public static float realtimeSinceStartup => time;
 	}

@@ -194,7 +194,7 @@ namespace UnityEngine
 
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(c => c.target == this && c.method == methodName);
 
-		public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
+		public void StartCoroutine(IEnumerator routine) => Engine.Step(routine);
 
 		internal override Component CopyTo(GameObject owner)
 		{

@@ -47,7 +47,11 @@ namespace UnityEngine
 				body.velocity += gravity * step;
 				body.transform.position += (Vector3)(body.velocity * step);
 				Collider2D own = body.GetComponent<Collider2D>();
-				foreach (Collider2D other in colliders.Where(c => own != null && c.gameObject != body.gameObject))
+				if (own == null)
+				{
+					continue;
+				}
+				foreach (Collider2D other in colliders.Where(c => c.gameObject != body.gameObject))
 				{
 					Bounds a = own.bounds, b = other.bounds;
 					float dx = Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x);
