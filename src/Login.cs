@@ -60,6 +60,7 @@ public class Login : MonoBehaviour
 		if (resp.Contains ("El usuario y/o contraseña es incorrecto"))
 		{
 			message.text 				= "El usuario y/o contraseña es incorrecto";
+			Constans.nickname 			= string.Empty;
 		}
 		else if (action [0].Contains ("Bienvenido"))
 		{
@@ -69,6 +70,10 @@ public class Login : MonoBehaviour
 			message.text 			= "Bienvenido " + Constans.nickname;
 			// The two-second delay keeps the welcome text visible before the panel closes.
 			Invoke ("ReturnMethod", 2.0f);
+		}
+		else
+		{
+			Constans.nickname 			= string.Empty;
 		}
 	}
 

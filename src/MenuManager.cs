@@ -142,6 +142,7 @@ public class MenuManager : MonoBehaviour
 		}
 			
 		rightInterfaz.transform.parent.GetComponent<Animator> ().SetBool("Show", action);
+		CancelInvoke ("HideRightInterfaz");
 
 		// The half-second delay lets the hide animation play before the panel is deactivated.
 		if (!action)
@@ -277,6 +278,8 @@ public class MenuManager : MonoBehaviour
 	{
 		Constans.nickname 		= string.Empty;
 		Constans.login 			= false;
+		Constans.stars 			= string.Empty;
+		Constans.players 		= string.Empty;
 
 		buttonLogin.SetActive (true);
 

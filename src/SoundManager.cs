@@ -43,6 +43,8 @@ public class SoundManager : MonoBehaviour
         else
         {
             effectsSource.volume = 1f;
+            injurieSource.volume = 1f;
+            powerupSource.volume = 1f;
         }
 
     }

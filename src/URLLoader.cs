@@ -37,7 +37,7 @@ internal class URLLoader: MonoBehaviour {
 
         } else {
 
-            callback.SendMessage(call, "ERROR:" + www.text);
+            callback.SendMessage(call, "ERROR:" + www.error);
 
         }
 

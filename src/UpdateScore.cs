@@ -39,6 +39,8 @@ public class UpdateScore : MonoBehaviour {
         if(resulData[0].Contains("enviado") && nameScene != string.Empty){
             Constans.stars = System.Convert.ToInt32(resulData[1]).ToString("00000");
             SceneManager.LoadScene(nameScene);
+        }else if (nameScene != string.Empty) {
+            SceneManager.LoadScene(nameScene);
         }
     }
 }

@@ -26,8 +26,11 @@ public class AccountTests : IDisposable
 		Assert.Equal("Debes llenas los campos necesarios", Play.Text("LoginMessage"));
 		Play.Do("type NicknameField ana", "type PassField mala", "click Login.LoginWithNickname");
 		Assert.Equal("El usuario y/o contraseña es incorrecto", Play.Text("LoginMessage"));
+		Play.Do("click MenuManager.AccessScene Boot");
+		Assert.True(Play.Active("ButtonLogin"));
+		Assert.False(Play.Active("Nickname"));
 
-		Play.Do("type PassField secreto", "click Login.LoginWithNickname");
+		Play.Do("on LoginPanel", "type NicknameField ana", "type PassField secreto", "click Login.LoginWithNickname");
 		Assert.Equal("Bienvenido ana", Play.Text("LoginMessage"));
 		Play.Do("wait 2", "click MenuManager.AvailablePlayers");
 		Assert.False(Play.Active("LoginPanel"));
@@ -62,8 +65,11 @@ public class AccountTests : IDisposable
 		Assert.Equal("00150", Constans.stars);
 		Assert.Equal("00150", Play.Text("Stars"));
 
+		server.Dispose();
+		Play.Do("click MenuManager.AccessScene Game", "click UpdateScore.nameScene Boot", "click UpdateScore.SendScore");
+		Assert.Equal("00150", Play.Text("Stars"));
+
 		Play.Do("click MenuManager.LogOut", "click MenuManager.AccessScene Game", "click UpdateScore.nameScene Boot", "click UpdateScore.SendScore");
-		Assert.NotNull(Play.Find("MenuManager"));
-		Assert.Equal("00150", Constans.stars);
+		Assert.Equal("00000", Play.Text("Stars"));
 	}
 }

@@ -88,5 +88,8 @@ public class MenuTests
 		Assert.True(Play.Active("ButtonLogin") && Play.Active("ButtonNewUser"));
 		Assert.Equal("00000", Play.Text("Stars"));
 		Assert.Equal(new[] { "Bongo", "Coco" }, Constans.playersList);
+		Play.Do("click MenuManager.AccessScene Boot", "click MenuManager.AvailablePlayers");
+		Assert.Equal("00000", Play.Text("Stars"));
+		Assert.True(Play.Find("Yoko").transform.GetChild(0).gameObject.activeSelf);
 	}
 }
