@@ -17,7 +17,7 @@ public class ItemsController : MonoBehaviour
 	[SerializeField] private float 			increasePosition;
 	private int 			countX;
 	private int 			countY;
-	private Shapes			classSphape;
+	private Shapes			shapes;
 	private List<GameObject>itemsList = new List<GameObject>();
 
 	[SerializeField] private List<GameObject> powersList = new List<GameObject>();
@@ -44,17 +44,17 @@ public class ItemsController : MonoBehaviour
 
 	public void ActiveItems(string shape)
 	{
-		classSphape 		= new Shapes();
+		shapes 		= new Shapes();
 		// Pattern codes: 0 shows the grid item, 2 moves a random power-up there, 3 moves the
 		// single battery there, anything else hides the item. A pattern longer than the grid
 		// throws.
-		for (int i = 0; i < classSphape.GetShapes(shape).Length; i++)
+		for (int i = 0; i < shapes.GetShapes(shape).Length; i++)
 		{
-			if(classSphape.GetShapes(shape)[i] == 0)
+			if(shapes.GetShapes(shape)[i] == 0)
 			{
 				itemsList[i].SetActive(true);
 			}
-			else if (classSphape.GetShapes(shape)[i] == 2)
+			else if (shapes.GetShapes(shape)[i] == 2)
 			{
 				// Only one power-up and one battery object exist, so a later code 2 or 3 in the
 				// same pattern moves the earlier one.
@@ -62,7 +62,7 @@ public class ItemsController : MonoBehaviour
 				powersList[n].SetActive(true);
 				powersList[n].transform.position = itemsList[i].transform.position;
 			}
-			else if (classSphape.GetShapes(shape)[i] == 3)
+			else if (shapes.GetShapes(shape)[i] == 3)
 			{
 				battery.SetActive(true);
 				battery.transform.position = itemsList[i].transform.position;

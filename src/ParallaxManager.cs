@@ -129,18 +129,18 @@ public class ParallaxManager : MonoBehaviour
 
 					// Equal thirds: stars only, obstacles with matching item patterns, or
 					// meteorites alone.
-					int cro = UnityEngine.Random.Range (0, 3);
-					int cro2 = UnityEngine.Random.Range (0, itemsVector.Length);
-					int cro3 = UnityEngine.Random.Range (0, itemsVectorWithObstacles.Length);
+					int layoutKind = UnityEngine.Random.Range (0, 3);
+					int itemsLayoutIndex = UnityEngine.Random.Range (0, itemsVector.Length);
+					int obstaclesLayoutIndex = UnityEngine.Random.Range (0, itemsVectorWithObstacles.Length);
 
-					if (cro == 0)
+					if (layoutKind == 0)
 					{
-						sprite.transform.GetComponentInChildren<ItemsController>().ActiveItems (itemsVector [cro2]);
+						sprite.transform.GetComponentInChildren<ItemsController>().ActiveItems (itemsVector [itemsLayoutIndex]);
 					}
-					else if (cro == 1)
+					else if (layoutKind == 1)
 					{
 						sprite.transform.GetComponentInChildren<ObstaclesController>().ActiveObstacles ();
-						sprite.transform.GetComponentInChildren<ItemsController>().ActiveItems (itemsVectorWithObstacles [cro3]);
+						sprite.transform.GetComponentInChildren<ItemsController>().ActiveItems (itemsVectorWithObstacles [obstaclesLayoutIndex]);
 					}
 					else
 					{
